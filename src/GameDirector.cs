@@ -958,7 +958,7 @@ public class GameDirector : MonoBehaviour
                     break;
                 case 3:
                     Judge.Chase = true;
-                    heigh = -0f;
+                    camera_1.GetComponent<Movement>().heigh = 0;
 
                     break;
                 case 4:
