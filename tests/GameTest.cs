@@ -11,7 +11,16 @@ public abstract class GameTest
 {
     protected GameTest()
     {
-        typeof(Judge).TypeInitializer.Invoke(null, null);
+        Judge.Abnormalities = false;
+        Judge.Back = false;
+        Judge.exitNum = 0;
+        Judge.Search = 0;
+        Judge.Change = false;
+        Judge.Chase = true;
+        Judge.Difficulty = 0;
+        Judge.train_move = false;
+        Judge.SurvivalMode = false;
+        Judge.GameOver = false;
         Program.Start();
     }
 
