@@ -93,7 +93,7 @@ namespace UnityEngine
         {
             foreach (var behaviour in objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray())
             {
-                if (!behaviour.isActiveAndEnabled || (message == "Start" && behaviour.started))
+                if (!behaviour.isActiveAndEnabled)
                 {
                     continue;
                 }
