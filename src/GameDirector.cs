@@ -888,9 +888,11 @@ public class GameDirector : MonoBehaviour
                 case 0:
                     active = false;
                     doll1.GetComponent<SpriteRenderer>().sprite = doll[0];
-                    // This undoes the 0.7 drop, but only if the doll scene reached tick 1.
-                    // Otherwise the doll ends up 0.7 higher.
-                    doll1.transform.Translate(0, 0.7f, 0);
+                    // Undoes the 0.7 drop, which happens only once the doll scene reached tick 1.
+                    if (timer_doll > 0)
+                    {
+                        doll1.transform.Translate(0, 0.7f, 0);
+                    }
                     doll3.GetComponent<SpriteRenderer>().enabled = false;
                     doll2.GetComponent<SpriteRenderer>().enabled = false;
                     doll2.transform.position = new Vector3(79f, -1.7f, 0f);
@@ -901,6 +903,7 @@ public class GameDirector : MonoBehaviour
                 case 1:
                     active = false;
                     water1.GetComponent<SpriteRenderer>().enabled = false;
+                    camera_1.GetComponent<Movement>().heigh = 0;
                     Crack.GetComponent<Transform>().localScale = new Vector3(0.3f, 0, 1);
                     water2.transform.position = new Vector3(0f, 0f, 0f);
                     timer2 = 0;
@@ -949,12 +952,11 @@ public class GameDirector : MonoBehaviour
                     train1.GetComponent<SpriteRenderer>().sprite = train[0];
                     break;
                 case 2:
-                    // A Quaternion of all zeros is not the identity. It resets these posters'
-                    // rotation to the same value used elsewhere in this file.
-                    poster1.GetComponent<Transform>().rotation = new Quaternion(0, 0, 0, 0);
-                    poster2.GetComponent<Transform>().rotation = new Quaternion(0, 0, 0, 0);
-                    poster3.GetComponent<Transform>().rotation = new Quaternion(0, 0, 0, 0);
-                    poster4.GetComponent<Transform>().rotation = new Quaternion(0, 0, 0, 0);
+                    // Resets these posters' rotation to upright, the value used elsewhere in this file.
+                    poster1.GetComponent<Transform>().rotation = Quaternion.identity;
+                    poster2.GetComponent<Transform>().rotation = Quaternion.identity;
+                    poster3.GetComponent<Transform>().rotation = Quaternion.identity;
+                    poster4.GetComponent<Transform>().rotation = Quaternion.identity;
                     break;
                 case 3:
                     Judge.Chase = true;
@@ -1061,10 +1063,8 @@ public class GameDirector : MonoBehaviour
                     door1.GetComponent<SpriteRenderer>().sprite = door[0];
                     break;
                 case 2:
-                    // This restores 230, not the 255 other resets use, so BG4 and BG5 stay
-                    // slightly darker than their neighbours.
-                    BG4.GetComponent<SpriteRenderer>().color = new Color32(230, 230, 230, 255);
-                    BG5.GetComponent<SpriteRenderer>().color = new Color32(230, 230, 230, 255);
+                    BG4.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);
+                    BG5.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);
                     break;
                 case 3:
                     poster2.GetComponent<SpriteRenderer>().sprite = poster_2[0];

@@ -74,6 +74,8 @@ public class GameOver : MonoBehaviour
             // exits during the fade.
             GameObject.Find("Toko_Attack1_1").GetComponent<WalkAnimation>().enabled = false;
             GameObject.Find("GameDirector_0").GetComponent<GameDirector>().enabled = false;
+            // A fade-in still running would hide the panel during the fade-out.
+            StopAllCoroutines();
             StartCoroutine(FadeOutAndLoadScene());
         }
     }

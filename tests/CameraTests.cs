@@ -30,13 +30,15 @@ public class CameraTests : GameTest
         Assert.InRange(camera.orthographicSize, 4.99f, 5.03f);
     }
 
-    [Fact]
-    public void CameraIsBackAtItsHeightAfterTheShakingRound()
+    [Theory]
+    [InlineData(1, 3)]
+    [InlineData(0, 1)]
+    public void CameraIsBackAtItsHeightAfterTheShakingRound(int level, int abnormality)
     {
-        Enter(0);
-        Draw(1, 3);
+        Enter(0, survival: level == 0);
+        Draw(level, abnormality);
         var camera = Find("Main Camera").transform;
-        HoldUntil("RightArrow LeftShift", () => Player.position.x > 60);
+        HoldUntil("RightArrow LeftShift", () => Player.position.x > 80);
         Assert.NotEqual(0f, camera.position.y);
         HoldUntil("RightArrow LeftShift", () => Player.position.x < 10);
         Type("1");

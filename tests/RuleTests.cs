@@ -68,15 +68,13 @@ public class RuleTests : GameTest
         "Crack1_0", "flood1_0", "Floods", "Glass" }.Concat(Enumerable.Range(0, 11).Select(i => $"flood5_0 ({i})")).ToArray();
 
     // Every case of every level, drawn after a normal round and followed by another, leaves the
-    // scene as it found it, but where ResetCondition sets its own values: BG4 and BG5 back to 230 or
-    // 255, the train's sortingOrder back to 1 or 2, and the doll 0.7 up when its scene never began.
-    // The train's place is put back by the next wrap.
+    // scene as it found it, but where ResetCondition sets its own values: the train's sortingOrder
+    // back to 1 or 2. The train's place is put back by the next wrap.
     [Fact]
     public void EachAnomalyIsUndoneBeforeTheNextRoundIsDrawn()
     {
         var lingering = new Dictionary<string, string[]> {
-            ["0/0"] = new[] { "doll3_0" }, ["0/2"] = new[] { "train1_0" }, ["1/0"] = new[] { "BG (4)", "BG (5)" },
-            ["1/4"] = new[] { "train1_0" }, ["2/6"] = new[] { "train1_0" }, ["5/2"] = new[] { "BG (4)", "BG (5)" } };
+            ["0/2"] = new[] { "train1_0" }, ["1/4"] = new[] { "train1_0" }, ["2/6"] = new[] { "train1_0" } };
         var undone = new HashSet<string>();
         string drawn = null;
         string[] before = null, state = null;
@@ -96,7 +94,7 @@ public class RuleTests : GameTest
                     undone.Add(drawn);
                     if (drawn == "5/2")
                     {
-                        Assert.Equal(230 / 255f, Find("BG (4)").GetComponent<SpriteRenderer>().color.r, 3);
+                        Assert.Equal(1, Find("BG (4)").GetComponent<SpriteRenderer>().color.r);
                     }
                     if (drawn == "1/4")
                     {

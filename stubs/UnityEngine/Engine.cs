@@ -39,7 +39,7 @@ namespace UnityEngine
     public static class Engine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
-        static readonly List<(IEnumerator routine, int resumeFrame)> routines = new List<(IEnumerator, int)>();
+        static readonly List<(IEnumerator routine, int resumeFrame, MonoBehaviour owner)> routines = new List<(IEnumerator, int, MonoBehaviour)>();
         static string pendingScene;
         static int frame;
 
@@ -84,7 +84,7 @@ namespace UnityEngine
             foreach (var routine in routines.Where(r => r.resumeFrame <= frame).ToArray())
             {
                 routines.Remove(routine);
-                Step(routine.routine);
+                Step(routine.routine, routine.owner);
             }
         }
 
@@ -114,15 +114,17 @@ namespace UnityEngine
                 .GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 ?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, null, null);
 
-        internal static void StartCoroutine(IEnumerator routine) => Step(routine);
+        internal static void StartCoroutine(IEnumerator routine, MonoBehaviour owner) => Step(routine, owner);
+
+        internal static void StopCoroutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
 
         // Runs the routine to its next yield: null waits a frame, WaitForSeconds that many seconds of frames.
-        static void Step(IEnumerator routine)
+        static void Step(IEnumerator routine, MonoBehaviour owner)
         {
             if (routine.MoveNext())
             {
                 int frames = routine.Current is WaitForSeconds wait ? (int)Math.Round(wait.seconds / Time.deltaTime) : 1;
-                routines.Add((routine, frame + frames));
+                routines.Add((routine, frame + frames, owner));
             }
         }
     }

@@ -89,7 +89,10 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         // Runs the routine at once up to its first yield; the frame loop goes on with it.
-        public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(routine);
+        public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(routine, this);
+
+        // Stops the routines this behaviour started.
+        public void StopAllCoroutines() => Engine.StopCoroutines(this);
     }
 
     public class Camera : Behaviour
