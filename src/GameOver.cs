@@ -52,7 +52,7 @@ public class GameOver : MonoBehaviour
 
     void Start()
     {
-        StartCoroutine(FadeInAndLoadScene());
+        StartCoroutine(FadeIn());
     }
 
     void Update()
@@ -101,7 +101,7 @@ public class GameOver : MonoBehaviour
         SceneManager.LoadScene("GameScene");
     }
 
-    public IEnumerator FadeInAndLoadScene()
+    public IEnumerator FadeIn()
     {
         fadePanel.enabled = true;
         float elapsedTime = 0f;
