@@ -77,7 +77,7 @@ public class WalkAnimation : MonoBehaviour
     int speed_s;
 
     // 当前动画帧索引
-    int num;
+    int frame_num;
 
     // 角色初始大小（用于翻转时保持大小不变）
     public float size_;
@@ -179,7 +179,7 @@ public class WalkAnimation : MonoBehaviour
         if (speed_s >= 100)
         {
             speed_s = 0;
-            num++;
+            frame_num++;
 
             // 非奔跑状态播放走路动画
             if (Input.GetKey(KeyCode.LeftShift) == false
@@ -187,30 +187,30 @@ public class WalkAnimation : MonoBehaviour
             {
                 // Walk frames cycle 1 to 6 and run frames 1 to 8; index 0 is kept for the idle
                 // pose, so walkSprite needs at least 7 entries and runSprite 9.
-                if (num > 6)
+                if (frame_num > 6)
                 {
-                    num = 1;
+                    frame_num = 1;
                 }
                 gameObject.GetComponent<SpriteRenderer>()
-                    .sprite = walkSprite[num];
+                    .sprite = walkSprite[frame_num];
             }
             // 奔跑状态播放奔跑动画
             else
             {
-                if (num > 8)
+                if (frame_num > 8)
                 {
-                    num = 1;
+                    frame_num = 1;
                 }
                 gameObject.GetComponent<SpriteRenderer>()
-                    .sprite = runSprite[num];
+                    .sprite = runSprite[frame_num];
             }
         }
 
         // 速度为 0 时恢复站立动画
         if (speed == 0)
         {
-            // Clearing num makes the next movement start from frame 1.
-            num = 0;
+            // Clearing frame_num makes the next movement start from frame 1.
+            frame_num = 0;
             gameObject.GetComponent<SpriteRenderer>()
                 .sprite = walkSprite[0];
         }
