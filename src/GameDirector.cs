@@ -234,7 +234,7 @@ public class GameDirector : MonoBehaviour
     }
 
     // 出口を設定するメソッド
-    // MapGenerator.csで呼び出す
+    // WalkAnimation.csで呼び出す
     public void JudgeExit()
     {
         // A correct judgement means going back when an anomaly was shown, or going on when none

@@ -143,7 +143,7 @@ public class PoseDirector : MonoBehaviour
         // 同步恢复镜像角色
         if (player_mirror)
         {
-            // Same as above: with pose still true the mirror's walking stays disabled.
+            // Same as above: pose is still true here, so the mirror's walking is switched back on.
             player_mirror.GetComponent<WalkAnimation>().enabled = pose;
         }
 
