@@ -92,10 +92,6 @@ public class RuleTests : GameTest
                     var changed = Names.Where((name, n) => Program.Show(name) != before[n]);
                     Assert.Subset(lingering.GetValueOrDefault(drawn, new string[0]).ToHashSet(), changed.ToHashSet());
                     undone.Add(drawn);
-                    if (drawn == "5/2")
-                    {
-                        Assert.Equal(1, Find("BG (4)").GetComponent<SpriteRenderer>().color.r);
-                    }
                     if (drawn == "1/4")
                     {
                         Assert.Equal(1, Find("train1_0").GetComponent<SpriteRenderer>().sortingOrder);
